@@ -289,9 +289,18 @@ public partial class MainWindow : System.Windows.Window
             private string[] actual;
             private string[] correct;
             private string[] inputs;
-            private static int errorLocation = -1;
+            private int errorLocation = -1;
             private RichTextBox r;
             private ComboBox cmbS;
+
+            public CreateOutput(string actual, string correct, RichTextBox r, ComboBox cmbS, string[] inputs)
+            {
+                this.actual = Helper.SplitAtNewline(actual);
+                this.correct = Helper.SplitAtNewline(correct);
+                this.r = r;
+                this.cmbS = cmbS;
+                this.inputs = inputs;
+            }
 
             private string AddLineNumber(int lineNumber, string value)
             {
@@ -338,15 +347,14 @@ public partial class MainWindow : System.Windows.Window
                 for (int i = 0; i < actual.Length - 1; i++)
                 {
                     Run r = new Run();
-                    // correct is indexed with the same i, so it must have at least as many lines
-                    // as actual minus one.
-                    if (!actual[i].Equals(correct[i]))
+                    // A line past the end of correct counts as differing.
+                    if (i >= correct.Length || !actual[i].Equals(correct[i]))
                     {
                         // Short differing lines skip redOrYellow. Their Run keeps its default
                         // foreground and falls through to the red branch.
                         if (actual[i].Length > 20)
                         {
-                            r = redOrYellow(r, actual[i], actual[i - 1]);
+                            r = redOrYellow(r, actual[i], i > 0 ? actual[i - 1] : "");
                         }
                         if (r.Foreground == Brushes.Green)
                         {
@@ -357,9 +365,7 @@ public partial class MainWindow : System.Windows.Window
                             using (StreamReader temp_f = new StreamReader(sr_out))
                             {
                                 string s = temp_f.ReadToEnd();
-                                // This split is on '\n' only, so any '\r' stays at the end of each
-                                // expected line.
-                                correct = s.Split(Helper.Newline.ToCharArray());
+                                correct = Helper.SplitAtNewline(s);
                                 this.r.Document = generateCorrect();
                                 this.r.ScrollToEnd();
                             }
@@ -373,8 +379,8 @@ public partial class MainWindow : System.Windows.Window
                         {
                             r.Foreground = Brushes.Red;
                             // Stored 1-based, so the initial -1 never matches a line in
-                            // generateCorrect. The field is static, so the value carries over to
-                            // the next check until another mismatch overwrites it.
+                            // generateCorrect. Each check has its own CreateOutput, so the value
+                            // never carries over to the next check.
                             errorLocation = i + 1;
                             // When both separators occur, the position of "? " wins because it is
                             // checked last. pos + 2 keeps the separator itself. For example,
