@@ -37,9 +37,9 @@ public partial class MainWindow : System.Windows.Window
             framework_ok = (output == "30319-30319");
             if (!framework_ok)
             {
-                string a = "Kahjuks pole teie arvutisse installeeritud Microsoft .Net Framework v4.0!" + Environment.NewLine + Environment.NewLine + "Kas soovite minna Microsoft .Net Framework v4.0 allalaadimise lehele?";
-                var va = MessageBox.Show(a, "Ilmnes viga!", MessageBoxButton.YesNo, MessageBoxImage.Asterisk);
-                if (va == MessageBoxResult.Yes)
+                string message = "Kahjuks pole teie arvutisse installeeritud Microsoft .Net Framework v4.0!" + Environment.NewLine + Environment.NewLine + "Kas soovite minna Microsoft .Net Framework v4.0 allalaadimise lehele?";
+                var answer = MessageBox.Show(message, "Ilmnes viga!", MessageBoxButton.YesNo, MessageBoxImage.Asterisk);
+                if (answer == MessageBoxResult.Yes)
                 {
                     Process.Start("http://www.microsoft.com/en-us/download/details.aspx?id=17851");
                 }
@@ -87,7 +87,7 @@ public partial class MainWindow : System.Windows.Window
                 }
                 string output = string.Empty;
                 string verify_name = "TestsHelp.Resources.fake_" + cmbS.SelectedValue + ".txt";
-                string[] actual_fake;
+                string[] inputs;
                 try
                 {
                     using (System.IO.Stream stream = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(verify_name))
@@ -99,14 +99,14 @@ public partial class MainWindow : System.Windows.Window
                         using (System.IO.Stream stream_out = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(verify_name))
                         using (System.IO.StreamReader sr_out = new System.IO.StreamReader(stream_out))
                         {
-                            actual_fake = Helper.SplitAtNewline(sr_out.ReadToEnd());
+                            inputs = Helper.SplitAtNewline(sr_out.ReadToEnd());
                             Action<string> o = x => output += x + Environment.NewLine;
                             var proc = new FakeCmd(txbPath.Text, Environment.CurrentDirectory + "\\" + this.Title + ".py");
                             // stdout lines are appended to output through o. stderr lines go to
-                            // proc.bb, which is then shown in red under the panels.
+                            // proc.errorLines, which is then shown in red under the panels.
                             string err = proc.Run(o, sr);
                             string f_out = "";
-                            foreach (string item in proc.bb)
+                            foreach (string item in proc.errorLines)
                             {
                                 f_out += item + Environment.NewLine;
                             }
@@ -125,7 +125,7 @@ public partial class MainWindow : System.Windows.Window
                 using (System.IO.StreamReader sr = new System.IO.StreamReader(stream))
                 {
                     correctOut = sr.ReadToEnd();
-                    CreateOutput c = new CreateOutput(output, correctOut, rtxbCorrect, cmbS, actual_fake);
+                    CreateOutput c = new CreateOutput(output, correctOut, rtxbCorrect, cmbS, inputs);
                     c.ShowResults(rtxbActual, rtxbCorrect);
                 }
                 // delete andmebaas.txt
@@ -214,7 +214,7 @@ public partial class MainWindow : System.Windows.Window
                 return builder.ToString();
             }
 
-            public List<string> bb = new List<string>();
+            public List<string> errorLines = new List<string>();
 
             private string FindExePath(string exe)
             {
@@ -261,7 +261,7 @@ public partial class MainWindow : System.Windows.Window
                         // every line has been delivered before Run returns.
                         p.OutputDataReceived += (o, e) => {if(e.Data == null) mreOut.Set(); else output(e.Data); };
                         p.BeginOutputReadLine();
-                        p.ErrorDataReceived += (o, e) => {if(e.Data == null) mreErr.Set(); else bb.Add(e.Data);};
+                        p.ErrorDataReceived += (o, e) => {if(e.Data == null) mreErr.Set(); else errorLines.Add(e.Data);};
                         p.BeginErrorReadLine();
 
                         string aString;
@@ -290,14 +290,14 @@ public partial class MainWindow : System.Windows.Window
             private string[] correct;
             private string[] inputs;
             private int errorLocation = -1;
-            private RichTextBox r;
+            private RichTextBox rtxbCorrect;
             private ComboBox cmbS;
 
-            public CreateOutput(string actual, string correct, RichTextBox r, ComboBox cmbS, string[] inputs)
+            public CreateOutput(string actual, string correct, RichTextBox rtxbCorrect, ComboBox cmbS, string[] inputs)
             {
                 this.actual = Helper.SplitAtNewline(actual);
                 this.correct = Helper.SplitAtNewline(correct);
-                this.r = r;
+                this.rtxbCorrect = rtxbCorrect;
                 this.cmbS = cmbS;
                 this.inputs = inputs;
             }
@@ -312,20 +312,20 @@ public partial class MainWindow : System.Windows.Window
                 // Callers pass only lines longer than 20 characters, so Substring(1, 20) is always
                 // in range. A timestamp starting at index 1 marks a tolerated difference (yellow).
                 // The dots in the pattern match any character.
-                bool red = Regex.IsMatch(actual.Substring(1, 20), @"\d\d.\d\d.\d{4} \d\d:\d\d:\d\d");
+                bool tolerated = Regex.IsMatch(actual.Substring(1, 20), @"\d\d.\d\d.\d{4} \d\d:\d\d:\d\d");
                 // When the previous line shows the index prompt answered with "-", a repeated
                 // prompt counts as matching (green). The expected side is then reloaded from the
                 // alternate resource.
                 if (last.Contains("Sisestage sademe indeks, mida soovite muuta (C): -"))
                 {
-                    red = actual.Contains("Sisestage sademe indeks, mida soovite muuta (C): ");
-                    if (red)
+                    tolerated = actual.Contains("Sisestage sademe indeks, mida soovite muuta (C): ");
+                    if (tolerated)
                     {
                         run.Foreground = Brushes.Green;
                         return run;
                     }
                 }
-                if (!red)
+                if (!tolerated)
                 {
                     run.Foreground = Brushes.Red;
                 }
@@ -366,8 +366,8 @@ public partial class MainWindow : System.Windows.Window
                             {
                                 string s = temp_f.ReadToEnd();
                                 correct = Helper.SplitAtNewline(s);
-                                this.r.Document = generateCorrect();
-                                this.r.ScrollToEnd();
+                                this.rtxbCorrect.Document = generateCorrect();
+                                this.rtxbCorrect.ScrollToEnd();
                             }
                         }
                         else if(r.Foreground == Brushes.Yellow)
@@ -466,12 +466,12 @@ public partial class MainWindow : System.Windows.Window
             /// Actual must be generated first, because it sets errorLocation, which generateCorrect
             /// reads.
             /// </summary>
-            public void ShowResults(RichTextBox rtxbActual, RichTextBox rtxbCurrent)
+            public void ShowResults(RichTextBox rtxbActual, RichTextBox rtxbCorrect)
             {
                 rtxbActual.Document = generateActual();
-                rtxbCurrent.Document = generateCorrect();
+                rtxbCorrect.Document = generateCorrect();
                 rtxbActual.ScrollToEnd();
-                rtxbCurrent.ScrollToEnd();
+                rtxbCorrect.ScrollToEnd();
             }
         }
 
@@ -534,9 +534,9 @@ public partial class MainWindow : System.Windows.Window
                     btnCheck.IsEnabled = true;
                     FlowDocument flowDocument = new FlowDocument();
                     Paragraph paragraph = new Paragraph();
-                    string obj = "TestsHelp.Resources.output_fake_" + cmbS.SelectedValue + ".txt";
+                    string output_name = "TestsHelp.Resources.output_fake_" + cmbS.SelectedValue + ".txt";
                     string[] lines;
-                    using (System.IO.Stream stream = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(obj))
+                    using (System.IO.Stream stream = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(output_name))
                     using (System.IO.StreamReader sr = new System.IO.StreamReader(stream))
                     {
                         // Split on '\n' only, so a trailing newline in the resource yields an
@@ -578,11 +578,11 @@ public partial class MainWindow : System.Windows.Window
                 {
                     string number = res.Substring(res.Length - 15, 11);
                     string verify_name =  "TestsHelp.Resources.fake_" + number + ".txt";
-                    string[] actual_lines;
+                    string[] input_lines;
                     using (System.IO.Stream stream = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(verify_name))
                     using (System.IO.StreamReader sr = new System.IO.StreamReader(stream))
                     {
-                        actual_lines = sr.ReadToEnd().Split(new string[] { "\r\n" }, StringSplitOptions.None);
+                        input_lines = sr.ReadToEnd().Split(new string[] { "\r\n" }, StringSplitOptions.None);
                     }
                     System.IO.File.Delete(Environment.CurrentDirectory + "\\andmebaas.txt");
                 }
