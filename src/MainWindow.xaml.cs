@@ -101,7 +101,7 @@ public partial class MainWindow : System.Windows.Window
                         {
                             inputs = Helper.SplitAtNewline(sr_out.ReadToEnd());
                             Action<string> o = x => output += x + Environment.NewLine;
-                            var proc = new FakeCmd(txbPath.Text, Environment.CurrentDirectory + "\\" + this.Title + ".py");
+                            var proc = new FakeCmd(txbPath.Text, tests_path);
                             // stdout lines are appended to output through o. stderr lines go to
                             // proc.errorLines, which is then shown in red under the panels.
                             string err = proc.Run(o, sr);
@@ -385,7 +385,7 @@ public partial class MainWindow : System.Windows.Window
                             // When both separators occur, the position of "? " wins because it is
                             // checked last. pos + 2 keeps the separator itself. For example,
                             // "Nimi: Mari" is cut to "Nimi: ", which hides the differing answer.
-                            if ((actual[i]).Contains(Helper.SymbolsWhereSplit[1]) || actual[i].Contains(Helper.SymbolsWhereSplit[0]))
+                            if (actual[i].Contains(Helper.SymbolsWhereSplit[1]) || actual[i].Contains(Helper.SymbolsWhereSplit[0]))
                             {
                                 int pos = -1;
                                 if (actual[i].Contains(Helper.SymbolsWhereSplit[1]))
@@ -430,7 +430,7 @@ public partial class MainWindow : System.Windows.Window
                 {
                     if (errorLocation == i + 1)
                     {
-                        if ((correct[i]).Contains(Helper.SymbolsWhereSplit[1]) || correct[i].Contains(Helper.SymbolsWhereSplit[0]))
+                        if (correct[i].Contains(Helper.SymbolsWhereSplit[1]) || correct[i].Contains(Helper.SymbolsWhereSplit[0]))
                         {
                             int pos = -1;
                             if (correct[i].Contains(Helper.SymbolsWhereSplit[1]))
@@ -547,7 +547,7 @@ public partial class MainWindow : System.Windows.Window
                     run.Foreground = Brushes.Green;
                     for (int i = 0; i <= lines.Length - 1; i++)
                     {
-                        run.Text += string.Format("{0:000}. |  ", i) + lines[i] + "\n";
+                        run.Text += string.Format(Helper.LineNumberFormat, i) + lines[i] + Helper.Newline;
                     }
                     paragraph.Inlines.Add(run);
                     flowDocument.Blocks.Add(paragraph);
@@ -582,7 +582,7 @@ public partial class MainWindow : System.Windows.Window
                     using (System.IO.Stream stream = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(verify_name))
                     using (System.IO.StreamReader sr = new System.IO.StreamReader(stream))
                     {
-                        input_lines = sr.ReadToEnd().Split(new string[] { "\r\n" }, StringSplitOptions.None);
+                        input_lines = Helper.SplitAtNewline(sr.ReadToEnd());
                     }
                     System.IO.File.Delete(Environment.CurrentDirectory + "\\andmebaas.txt");
                 }
