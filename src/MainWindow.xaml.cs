@@ -104,7 +104,7 @@ public partial class MainWindow : System.Windows.Window
                             var proc = new FakeCmd(txbPath.Text, tests_path);
                             // stdout lines are appended to output through o. stderr lines go to
                             // proc.errorLines, which is then shown in red under the panels.
-                            string err = proc.Run(o, sr);
+                            proc.Run(o, sr);
                             string f_out = "";
                             foreach (string item in proc.errorLines)
                             {
@@ -240,7 +240,6 @@ public partial class MainWindow : System.Windows.Window
             {
                 if(string.IsNullOrEmpty(exe)) throw new FileNotFoundException();
                 if(output == null) throw new ArgumentNullException("output");
-                string result = string.Empty;
                 using(Process p = Process.Start(new ProcessStartInfo
                 {
                     UseShellExecute = false,
@@ -277,8 +276,8 @@ public partial class MainWindow : System.Windows.Window
                         p.WaitForExit();
                         mreOut.WaitOne();
                         mreErr.WaitOne();
-                        // result is never assigned, so this always returns an empty string.
-                        return result;
+                        // Output reaches the caller through the output action, so this is always empty.
+                        return string.Empty;
                     }
                 }
             }
